@@ -343,7 +343,7 @@ namespace PokerParty
 		{
 			get {return data1;}
 			// Rebinds the grid as well, so that edits and recalculation act on the same dataset.
-			set {data1 = value; this.dataGrid1.DataSource = value;}
+			set {data1 = value; this.dataGrid1.SetDataBinding(value, "Round");}
 		}
 
 		private void Configure_Load(object sender, System.EventArgs e)
@@ -758,6 +758,10 @@ namespace PokerParty
 				data1.Round[rowNumber].Limit1 = sb*2;
 				data1.Round[rowNumber].Limit2 = sb*4;
 
+				// Row 0 is a break when the schedule has a pre-game break.
+				int first = 0;
+				while(this.data1.Round[first].Action == 1)
+					first++;
 
 				for(int j = rowNumber+1; j < ((Data)this.dataGrid1.DataSource).Round.Count; j++)
 				{
@@ -771,9 +775,9 @@ namespace PokerParty
 						else
 						{
 							sb += sb * Create.PercentIncrement;
-							// Row 0's small blind serves as the rounding minimum here, while
-							// CreateSchedule uses Create.InitialSmallBlind.
-							sb = Configure.MyRound(sb, previous, (float)this.data1.Round[0].SmallBlind);
+							// The first play row's small blind serves as the rounding minimum here,
+							// while CreateSchedule uses Create.InitialSmallBlind.
+							sb = Configure.MyRound(sb, previous, (float)this.data1.Round[first].SmallBlind);
 						}
 
 						data1.Round[j].SmallBlind = sb;
