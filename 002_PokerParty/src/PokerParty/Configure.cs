@@ -426,14 +426,14 @@ namespace PokerParty
 			System.DateTime startTime;
 			// Starts on the next full hour, for example 15:00 when it is 14:10. At minute 59 the
 			// start is half past the next hour, so 14:59 gives 15:30. The parsed time carries
-			// today's date.
+			// the date of the next hour, so 23:10 gives midnight tomorrow.
 			if(DateTime.Now.Minute < 59)
 			{
-				startTime = System.DateTime.Parse(System.DateTime.Now.AddHours(1).Hour.ToString() + ":00:00");
+				startTime = System.DateTime.Parse(System.DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH") + ":00:00");
 			}
 			else
 			{
-				startTime = System.DateTime.Parse(System.DateTime.Now.AddHours(1).Hour.ToString() + ":30:00");
+				startTime = System.DateTime.Parse(System.DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH") + ":30:00");
 			}
 			uint i;
 			int roundsSinceLastBreak = 0;
