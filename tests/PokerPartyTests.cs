@@ -48,6 +48,14 @@ public class PokerPartyTests
 		}
 	}
 
+	static Form1 ShowMainWindow()
+	{
+		Settings(4, false);
+		Form1 form = new Form1();
+		form.Show();
+		return form;
+	}
+
 	static Configure ShowConfigure(Data data)
 	{
 		Configure configure = new Configure();
@@ -93,6 +101,11 @@ public class PokerPartyTests
 		return data.Round.Cast<Data.RoundRow>().ToArray();
 	}
 
+	static int FirstBreak(Data data)
+	{
+		return Rows(data).Select(r => r.Action).ToList().IndexOf((int)RoundAction.Break);
+	}
+
 	static float[] SmallBlinds(Data data)
 	{
 		return Rows(data).Select(r => r.SmallBlind).ToArray();
@@ -103,9 +116,7 @@ public class PokerPartyTests
 	{
 		string sound = Path.GetTempFileName();
 		Environment.SetEnvironmentVariable("PLAYSOUND_OUT", sound);
-		Settings(4, false);
-		Form1 form = new Form1();
-		form.Show();
+		Form1 form = ShowMainWindow();
 		Data data = Schedule(form);
 		Label title = Find<Label>(form, "labelTitle");
 		Label time = Find<Label>(form, "labelTime");
@@ -135,11 +146,9 @@ public class PokerPartyTests
 	[Fact]
 	public void ResetShowsABreakInProgressAtOnceWithItsTitleAndTimeOnly()
 	{
-		Settings(4, false);
-		Form1 form = new Form1();
-		form.Show();
+		Form1 form = ShowMainWindow();
 		Data data = Schedule(form);
-		int brk = Rows(data).Select(r => r.Action).ToList().IndexOf((int)RoundAction.Break);
+		int brk = FirstBreak(data);
 		DateTime start = DateTime.Now.AddMinutes(-1);
 		for(int i = brk; i >= 0; i--)
 		{
@@ -159,11 +168,9 @@ public class PokerPartyTests
 	[Fact]
 	public void ConfigureShowsTheScheduleWithActionsAndPaintsPlayRowsGreen()
 	{
-		Settings(4, false);
-		Form1 form = new Form1();
-		form.Show();
+		Form1 form = ShowMainWindow();
 		Data data = Schedule(form);
-		int brk = Rows(data).Select(r => r.Action).ToList().IndexOf((int)RoundAction.Break);
+		int brk = FirstBreak(data);
 		Configure shown = null;
 		string[] columns = null;
 		string action = null;
@@ -202,9 +209,7 @@ public class PokerPartyTests
 	[Fact]
 	public void CreateNewScheduleFillsTheScheduleFromTheDialogAndResetsTheMainWindow()
 	{
-		Settings(4, false);
-		Form1 form = new Form1();
-		form.Show();
+		Form1 form = ShowMainWindow();
 		Data data = Schedule(form);
 		string blinds = null;
 		WhenShown<Configure>(configure =>
