@@ -2,7 +2,7 @@
    RunOnInstall calls. Built into libkernel32.so beside RunOnInstall.exe. */
 #include <unistd.h>
 
-void Sleep(long long dwMilliseconds)
+void Sleep(unsigned int dwMilliseconds)
 {
     usleep(dwMilliseconds * 1000);
 }

@@ -11,7 +11,7 @@ namespace RunOnInstall
     internal sealed class RunOnInstall
     {
         [DllImport("kernel32", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern void Sleep(long dwMilliseconds);
+        public static extern void Sleep(int dwMilliseconds);
 
         [STAThread]
         public static void Main(string[] args)
@@ -29,7 +29,7 @@ namespace RunOnInstall
             }
             else
             {
-                Sleep(2000L);
+                Sleep(2000);
                 // Changing to the install folder lets a bare program name in args[0] resolve
                 // there.
                 FileSystem.ChDir(Application.StartupPath);

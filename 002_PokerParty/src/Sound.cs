@@ -45,7 +45,7 @@ public class Sound
         public SoundThread(byte[] buf)
         {
             buffer = buf;
-            // Each call starts a new thread, so the five-second wait in PlayInternal never blocks
+            // Each call starts a new thread, so the wait for the sound in PlayInternal never blocks
             // the caller.
             Thread t = new Thread(new ThreadStart(Execute));
             t.Start();
@@ -61,8 +61,8 @@ public class Sound
     {
         try
         {
-            // The buffer is pinned so the collector cannot move or free it while the asynchronous
-            // SND_MEMORY playback reads it; the pin is released only after the sleep below.
+            // The buffer is pinned so the collector cannot move or free it while the SND_MEMORY
+            // playback reads it; the pin is released only after the sound has ended.
             GCHandle h = GCHandle.Alloc(buffer, GCHandleType.Pinned);
 
             try
@@ -71,19 +71,15 @@ public class Sound
 
                 if (ptrData != IntPtr.Zero)
                 {
-                    // SND_ASYNC returns at once, so the wait that follows is what keeps the buffer
-                    // pinned while it is being played.
+                    // SND_SYNC returns only when the sound has ended, however long it lasts, so
+                    // the buffer stays pinned while it is being played.
                     PlaySound(h.AddrOfPinnedObject(),
-                        0, (int)(SND.SND_ASYNC | SND.SND_MEMORY));
-                    
-                    // Sleep for the max duration of the "wav" file
-                    Thread.Sleep(5000);
+                        0, (int)(SND.SND_SYNC | SND.SND_MEMORY));
                 }				
             }
             finally
             {
-                // Freeing the handle unpins the buffer, and the sound must already have finished
-                // reading it by then.
+                // Freeing the handle unpins the buffer once the sound has finished reading it.
                 h.Free();
             }
         }
