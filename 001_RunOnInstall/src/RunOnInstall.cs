@@ -18,7 +18,7 @@ namespace RunOnInstall
         {
             // An empty argument array has an upper bound of -1.
             if (args == null || args.GetUpperBound(0) < 0)
-                Interaction.MsgBox((object)"No Valid Command Line Info Found!!!  Silly Little Program to Launch Executable after Install");
+                Interaction.MsgBox("No Valid Command Line Info Found!!!  Silly Little Program to Launch Executable after Install");
             else if (args[0].IndexOf("SCUT") == 0)
             {
                 FileSystem.ChDir(Application.StartupPath);

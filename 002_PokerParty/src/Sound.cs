@@ -35,7 +35,7 @@ public class Sound
 
     public static void Play(byte[] buffer)
     {
-        SoundThread thread = new SoundThread(buffer);
+        new SoundThread(buffer);
     }
 
     class SoundThread

@@ -421,7 +421,7 @@ namespace PokerParty
 		{
 			Data.RoundDataTable rounds = dataset.Round;
 			rounds.Clear();
-			float currentSmallBlind = (float)Create.InitialSmallBlind;
+			float currentSmallBlind = Create.InitialSmallBlind;
 			int currentRound = 0;
 			System.DateTime startTime;
 			// Starts on the next full hour, for example 15:00 when it is 14:10. At minute 59 the
@@ -700,7 +700,7 @@ namespace PokerParty
 			}
 
 			// subtract one b/c the loop's one too tall;
-			return i = i-1;
+			return i-1;
 
 
 		}
@@ -752,7 +752,7 @@ namespace PokerParty
 				if(this.data1.Round[rowNumber].Action == 1)
 					return;
 
-				float sb = (float)this.data1.Round[rowNumber].SmallBlind;	
+				float sb = this.data1.Round[rowNumber].SmallBlind;	
 
 				data1.Round[rowNumber].BigBlind = sb*2;
 				data1.Round[rowNumber].Limit1 = sb*2;
@@ -777,7 +777,7 @@ namespace PokerParty
 							sb += sb * Create.PercentIncrement;
 							// The first play row's small blind serves as the rounding minimum here,
 							// while CreateSchedule uses Create.InitialSmallBlind.
-							sb = Configure.MyRound(sb, previous, (float)this.data1.Round[first].SmallBlind);
+							sb = Configure.MyRound(sb, previous, this.data1.Round[first].SmallBlind);
 						}
 
 						data1.Round[j].SmallBlind = sb;
