@@ -42,10 +42,9 @@ namespace PokerParty
 			//
 			InitializeComponent();
 
-			// The values must match the Action column's meaning used elsewhere: 1 is a break and 0
-			// is play.
-			data2.Actions.AddActionsRow("Break", 1);
-			data2.Actions.AddActionsRow("Play", 0);
+			// The drop-down's values are the RoundAction values that the Action column holds.
+			data2.Actions.AddActionsRow("Break", (int)RoundAction.Break);
+			data2.Actions.AddActionsRow("Play", (int)RoundAction.Play);
 
 			this.dataGridTextBoxColumn8.Format = "";
 			this.dataGridTextBoxColumn8.FormatInfo = null;
@@ -439,7 +438,7 @@ namespace PokerParty
 			int roundsSinceLastBreak = 0;
 			if(Create.PregameBreak)
 			{
-				rounds.AddRoundRow(1, 
+				rounds.AddRoundRow((int)RoundAction.Break, 
 					Create.BreakDuration, 
 					0u, 
 					0.0f, 
@@ -468,7 +467,7 @@ namespace PokerParty
 					currentRound++;
 					if(Create.Limits == Create.LimitType.NoLimit)
 					{
-						rounds.AddRoundRow(0, 
+						rounds.AddRoundRow((int)RoundAction.Play, 
 							Create.RoundDuration, 
 							i, 
 							0f,
@@ -483,7 +482,7 @@ namespace PokerParty
 					{
 						// Limit rows get Limit1 = 2×SB and Limit2 = 4×SB, so SB 5 gives BB 10 and
 						// limits 10 and 20. No-limit rows leave both limits at 0.
-						rounds.AddRoundRow(0, 
+						rounds.AddRoundRow((int)RoundAction.Play, 
 							Create.RoundDuration, 
 							i, 
 							0f,
@@ -510,7 +509,7 @@ namespace PokerParty
 				}
 				else
 				{
-					rounds.AddRoundRow(1, 
+					rounds.AddRoundRow((int)RoundAction.Break, 
 						Create.BreakDuration, 
 						i, 
 						0.0f, 
@@ -748,8 +747,8 @@ namespace PokerParty
 				if(rowNumber >= data1.Round.Count)
 					return;
 
-				// Break rows (Action 1) have no blinds, so editing one changes nothing.
-				if(this.data1.Round[rowNumber].Action == 1)
+				// Break rows have no blinds, so editing one changes nothing.
+				if(this.data1.Round[rowNumber].Action == (int)RoundAction.Break)
 					return;
 
 				float sb = this.data1.Round[rowNumber].SmallBlind;	
@@ -760,14 +759,14 @@ namespace PokerParty
 
 				// Row 0 is a break when the schedule has a pre-game break.
 				int first = 0;
-				while(this.data1.Round[first].Action == 1)
+				while(this.data1.Round[first].Action == (int)RoundAction.Break)
 					first++;
 
 				for(int j = rowNumber+1; j < ((Data)this.dataGrid1.DataSource).Round.Count; j++)
 				{
 					// Only play rows advance the blind. Break rows keep their values. Every later
 					// play row is overwritten from the edited row's small blind.
-					if(data1.Round[j].Action == 0)
+					if(data1.Round[j].Action == (int)RoundAction.Play)
 					{
 						float previous = sb;
 						if(Create.UseDollarIncrement)
@@ -818,7 +817,7 @@ namespace PokerParty
 				// The grid can paint a row past Count, such as the new-row placeholder, so the
 				// index is checked first. Any exception while reading the row leaves the default
 				// background.
-				if(e.RowNumber < this.data1.Round.Count && this.data1.Round[e.RowNumber].Action == 0)
+				if(e.RowNumber < this.data1.Round.Count && this.data1.Round[e.RowNumber].Action == (int)RoundAction.Play)
 				{
 					e.BackgroundBrush = System.Drawing.Brushes.PaleGreen;
 				}
@@ -837,7 +836,7 @@ namespace PokerParty
 				// Fills every null column, because the typed row accessors throw when they read a
 				// null value.
 				if(row.IsActionNull())
-					row.Action = 0;
+					row.Action = (int)RoundAction.Play;
 
 				if(row.IsAnteNull())
 					row.Ante = 0F;
